@@ -1,0 +1,50 @@
+using UnityEngine;
+using TMPro;
+using System;
+
+public class Vector3Input : MonoBehaviour {
+    [SerializeField] TMP_InputField xField;
+    [SerializeField] TMP_InputField yField;
+    [SerializeField] TMP_InputField zField;
+
+    Vector3 currentVector3;
+    Action<Vector3> setterCallback;
+
+    /// <summary>
+    /// Each field writes only its own axis and then reports the whole vector. Convert.ToSingle
+    /// throws on text that is not a number.
+    /// </summary>
+    void Start() {
+        xField.onEndEdit.AddListener(val => {
+
+            currentVector3.x = Convert.ToSingle(val);
+            UpdateBoundVector();
+        });
+
+        yField.onEndEdit.AddListener(val => {
+
+            currentVector3.y = Convert.ToSingle(val);
+            UpdateBoundVector();
+        });
+
+        zField.onEndEdit.AddListener(val => {
+
+            currentVector3.z = Convert.ToSingle(val);
+            UpdateBoundVector();
+        });
+    }
+
+    void UpdateBoundVector() {
+        // BindValue must run first, because setterCallback is null until then.
+        setterCallback(currentVector3);
+    }
+
+    public void BindValue(Vector3 vector3, Action<Vector3> setter) {
+        xField.text = vector3.x.ToString();
+        yField.text = vector3.y.ToString();
+        zField.text = vector3.z.ToString();
+
+        currentVector3 = vector3; 
+        setterCallback = setter;
+    }
+}
