@@ -41,10 +41,12 @@ namespace Ghost
 
         private void OnEnable()
         {
+            GameModes.RaceMode.Scripts.RaceInfo.RaceStart += BeginGhost;
         }
 
         private void OnDisable()
         {
+            GameModes.RaceMode.Scripts.RaceInfo.RaceStart -= BeginGhost;
         }
 
         private void BeginGhost()

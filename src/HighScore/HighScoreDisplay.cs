@@ -65,8 +65,8 @@ namespace HighScore
 
             highScoreButton.SetHighScore(highScore, placeNumber);
 
-            // Content grows by height plus 60 per row, while rows are spaced by height plus 70.
-            return rect.height + 60;
+            // Content grows by the row spacing, height plus 70.
+            return rect.height + 70;
         }
 
         private void CleanupChildren()

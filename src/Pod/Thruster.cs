@@ -71,6 +71,8 @@ namespace Pod
 
             ApplyRotation(restrictTurnInput);
 
+            ApplySlowDrag();
+
             // Clamping last caps the velocity after this step's forces are queued.
             RestrictMaxSpeed();
         }
@@ -207,10 +209,10 @@ namespace Pod
         {
             var eulerZ = transform.localRotation.eulerAngles.z;
 
-            // Above 180 this gives a negative value, e.g. 350 becomes -170, so the torque sign
+            // Above 180 this gives a negative value, e.g. 350 becomes -10, so the torque sign
             // flips for leftward roll.
             if (eulerZ > 180)
-                eulerZ = 180 - eulerZ;
+                eulerZ -= 360;
 
             rigidbody.AddRelativeTorque(0, 0, -eulerZ * engine.zBackDrag);
         }

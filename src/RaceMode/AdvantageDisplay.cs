@@ -11,6 +11,7 @@ namespace RaceMode
         // Start is called before the first frame update
         private void Start()
         {
+            text = GetComponent<TextMeshProUGUI>();
         }
 
         /// <summary>
@@ -18,6 +19,7 @@ namespace RaceMode
         /// </summary>
         public void ShowDiff(float diff)
         {
+            text.text = diff.ToString("+0.00;-0.00");
             text.color = diff < 0 ? Color.green : Color.red;
         }
     }

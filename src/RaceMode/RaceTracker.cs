@@ -49,10 +49,12 @@ namespace RaceMode
 
         private void OnEnable()
         {
+            GameModes.RaceMode.Scripts.RaceInfo.RaceReset += ResetRace;
         }
 
         private void OnDisable()
         {
+            GameModes.RaceMode.Scripts.RaceInfo.RaceReset -= ResetRace;
         }
 
         private void ResetRace()
@@ -89,9 +91,8 @@ namespace RaceMode
         {
             // Copies the list into an array before RoundTracker clears it.
             var passedCheckpoints = roundTracker.GetPassedCheckpoints().ToArray();
-            // Stores the race-time stamp of the last checkpoint, which is the cumulative time at
-            // lap end.
-            var roundTime = roundTracker.GetLastCheckpointTime();
+            // Stores the lap's own duration, not the race-time stamp at lap end.
+            var roundTime = roundTracker.GetRoundTime();
             var roundInfo1 = new RoundInfo(passedCheckpoints, roundTime);
 
             roundInfos.Add(roundInfo1);

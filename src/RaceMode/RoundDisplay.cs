@@ -37,6 +37,7 @@ namespace RaceMode
 
         void Update()
         {
+            raceTime = raceInfo.GetCurrentRaceTime();
             roundText.text = round + " / " + raceInfo.rounds;
             roundTimeText.text = TimeUtil.ToReadableTime(roundTime);
             raceTimeText.text = TimeUtil.ToReadableTime(raceTime);

@@ -34,10 +34,12 @@ namespace RaceMode
 
         private void OnEnable()
         {
+            RaceInfo.RaceReset += ResetRace;
         }
 
         private void OnDisable()
         {
+            RaceInfo.RaceReset -= ResetRace;
         }
 
         private void ResetRace()

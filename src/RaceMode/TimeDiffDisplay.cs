@@ -41,10 +41,12 @@ namespace RaceMode
 
         private void OnEnable()
         {
+            GameModes.RaceMode.Scripts.RaceInfo.RaceStart += RaceStarted;
         }
 
         private void OnDisable()
         {
+            GameModes.RaceMode.Scripts.RaceInfo.RaceStart -= RaceStarted;
         }
 
         void RaceStarted()
@@ -89,9 +91,9 @@ namespace RaceMode
             {
                 var info = raceTracker.GetRoundInfos()[raceTracker.CurrentRound - 1];
                 var checkpointTimes = info.GetCheckpointTimes();
-                // currentCheckpoint counts across laps, so subtracting the checkpoint count maps
-                // it back into the last lap.
-                var diff = (currentCheckpoint) - raceInfo.checkpoints.Length;
+                // currentCheckpoint counts across laps, so the remainder by the checkpoint count
+                // maps it into the last lap.
+                var diff = (currentCheckpoint) % raceInfo.checkpoints.Length;
                 // Stamps are race times, so the previous lap's split is shifted by its stored
                 // value to match this lap.
                 compareValue = checkpointTimes[diff] + info.GetRoundTime();
