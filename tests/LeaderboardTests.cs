@@ -10,16 +10,9 @@ using Xunit;
 
 public class LeaderboardTests : SceneTest
 {
-    private readonly GameScene scene = new GameScene();
-
-    private void LoadHud()
+    private void LoadBoard()
     {
-        Host.Load(() =>
-        {
-            scene.BuildTrack();
-            scene.BuildHud();
-            GameScene.Object("Pod").AddComponent<TimeDiffDisplay>();
-        });
+        LoadHud(() => GameScene.Object("Pod").AddComponent<TimeDiffDisplay>());
         Host.Run(0.1f);
     }
 
@@ -30,7 +23,7 @@ public class LeaderboardTests : SceneTest
     [Fact]
     public void ListsTheActiveTracksRunsAndReloadsEveryMinute()
     {
-        LoadHud();
+        LoadBoard();
         var expected = new[] { "Header", "1 Mira 0:17", "2 Tove 0:19", "3 Ansel 0:22" };
         Assert.Equal(expected, Rows());
         // 200 for the header and row height + 70 per row.
@@ -44,7 +37,7 @@ public class LeaderboardTests : SceneTest
     public void AnotherTrackHasNoRowsAndAServerThatIsDownIsLogged()
     {
         SceneManager.activeSceneName = "Desert";
-        LoadHud();
+        LoadBoard();
         Assert.Equal(new[] { "Header" }, Rows());
 
         var errors = new StringWriter();
@@ -67,7 +60,7 @@ public class LeaderboardTests : SceneTest
     [Fact]
     public void ChoosingARunSetsTheSplitReferenceAndPlaysItsGhostFromRaceStart()
     {
-        LoadHud();
+        LoadBoard();
         var path = new[] { new Vector3(0, 1, 0), new Vector3(0, 1, 10), new Vector3(0, 1, 20) };
         scene.ghostDisplay.StartCoroutine(new GhostApi().SendGhost("canyon-2",
             path.Select(p => new Util.SerializableVector3 { x = p.x, y = p.y, z = p.z }).ToArray()));

@@ -6,7 +6,6 @@ using Xunit;
 
 public class PodTests : SceneTest
 {
-    private GameScene scene;
     private Rigidbody body;
 
     /// <summary>The game's scene, with the pod left to settle on its hover points.</summary>

@@ -11,26 +11,19 @@ public class RaceTests : SceneTest
         private void RaceFinished() => finished = true;
     }
 
-    private readonly GameScene scene = new GameScene();
     private GameObject pod;
 
     /// <summary>Track and HUD of the game's scene, and a pod that the test moves by hand.</summary>
-    private void LoadRace()
+    private void LoadRace() => LoadHud(() =>
     {
-        Host.Load(() =>
-        {
-            scene.BuildTrack();
-            scene.BuildHud();
-            pod = GameScene.Object("Pod", position: new Vector3(0, 1, 0), tag: "Pod");
-            GameScene.Add<Rigidbody>(pod, ("useGravity", false));
-            GameScene.Add<BoxCollider>(pod);
-            pod.AddComponent<RoundTracker>();
-            pod.AddComponent<RaceTracker>();
-            pod.AddComponent<TimeDiffDisplay>();
-            pod.AddComponent<FinishProbe>();
-        });
-        Host.Step();
-    }
+        pod = GameScene.Object("Pod", position: new Vector3(0, 1, 0), tag: "Pod");
+        GameScene.Add<Rigidbody>(pod, ("useGravity", false));
+        GameScene.Add<BoxCollider>(pod);
+        pod.AddComponent<RoundTracker>();
+        pod.AddComponent<RaceTracker>();
+        pod.AddComponent<TimeDiffDisplay>();
+        pod.AddComponent<FinishProbe>();
+    });
 
     /// <summary>Waits, then moves the pod into a checkpoint's trigger for one frame.</summary>
     private void Pass(int checkpoint, float after)

@@ -5,12 +5,10 @@ using Xunit;
 
 public class RigTests : SceneTest
 {
-    private GameScene scene;
     private Rigidbody body;
 
     private void LoadRig(float height)
     {
-        scene = new GameScene();
         Host.Load(() =>
         {
             scene.BuildTrack();

@@ -11,6 +11,7 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
     protected static readonly GameServer.Server Server = new GameServer.Server();
+    protected GameScene scene = new GameScene();
 
     protected SceneTest()
     {
@@ -20,6 +21,18 @@ public abstract class SceneTest : IDisposable
     }
 
     public void Dispose() => Host.Reset();
+
+    /// <summary>The scene's track and HUD, and whatever else the test adds, after one frame.</summary>
+    protected void LoadHud(Action more = null)
+    {
+        Host.Load(() =>
+        {
+            scene.BuildTrack();
+            scene.BuildHud();
+            more?.Invoke();
+        });
+        Host.Step();
+    }
 
     protected static T Get<T>(object target, string field)
     {

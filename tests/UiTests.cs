@@ -7,18 +7,6 @@ using Xunit;
 
 public class UiTests : SceneTest
 {
-    private readonly GameScene scene = new GameScene();
-
-    private void LoadHud()
-    {
-        Host.Load(() =>
-        {
-            scene.BuildTrack();
-            scene.BuildHud();
-        });
-        Host.Step();
-    }
-
     private static TooltipHandler Tooltip() => Object.FindObjectOfType<TooltipHandler>();
 
     [Fact]

@@ -10,17 +10,12 @@ namespace UnityEngine.InputSystem
     {
         internal static readonly List<InputAction> enabledActions = new List<InputAction>();
 
-        public string name { get; }
-        public string binding { get; }
+        internal readonly string binding;
         private float value;
 
         public event Action<CallbackContext> started, performed, canceled;
 
-        public InputAction(string name, string binding)
-        {
-            this.name = name;
-            this.binding = binding;
-        }
+        public InputAction(string name, string binding) => this.binding = binding;
 
         public void Enable()
         {
@@ -34,7 +29,7 @@ namespace UnityEngine.InputSystem
         {
             var previous = value;
             value = newValue;
-            var context = new CallbackContext(this, newValue);
+            var context = new CallbackContext(newValue);
             if (previous == 0 && newValue != 0)
                 started?.Invoke(context);
             (newValue == 0 ? canceled : performed)?.Invoke(context);
@@ -43,13 +38,8 @@ namespace UnityEngine.InputSystem
         public readonly struct CallbackContext
         {
             private readonly float value;
-            public InputAction action { get; }
 
-            internal CallbackContext(InputAction action, float value)
-            {
-                this.action = action;
-                this.value = value;
-            }
+            internal CallbackContext(float value) => this.value = value;
 
             public T ReadValue<T>() where T : struct => (T) (object) value;
 
@@ -61,9 +51,10 @@ namespace UnityEngine.InputSystem
     public class InputActionMap
     {
         private readonly List<InputAction> actions = new List<InputAction>();
-        public string name { get; }
 
-        public InputActionMap(string name) => this.name = name;
+        public InputActionMap(string name)
+        {
+        }
 
         public InputAction AddAction(string name, string binding)
         {

@@ -31,10 +31,7 @@ namespace UnityEngine.Networking
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         private readonly HttpRequestMessage message;
 
-        public string url => message.RequestUri.ToString();
         public Result result { get; private set; }
-        public long responseCode { get; private set; }
-        public string error { get; private set; }
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
         private UnityWebRequest(HttpRequestMessage message) => this.message = message;
@@ -52,15 +49,12 @@ namespace UnityEngine.Networking
             try
             {
                 using var response = client.Send(message);
-                responseCode = (long) response.StatusCode;
                 downloadHandler.text = response.Content.ReadAsStringAsync().Result;
                 result = response.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
-                error = result == Result.Success ? null : $"HTTP/1.1 {responseCode} {response.ReasonPhrase}";
             }
             catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException)
             {
                 result = Result.ConnectionError;
-                error = e.Message;
             }
             return new UnityWebRequestAsyncOperation();
         }

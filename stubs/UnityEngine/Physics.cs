@@ -87,8 +87,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public float distance;
-        public Vector3 point;
-        public Collider collider;
     }
 
     public struct LayerMask
@@ -145,7 +143,7 @@ namespace UnityEngine
                 if (near > far || near <= 0 || (found && near * length >= hitInfo.distance))
                     continue;
                 found = true;
-                hitInfo = new RaycastHit { distance = near * length, point = start + (end - start) * near, collider = box };
+                hitInfo = new RaycastHit { distance = near * length };
             }
             return found;
         }
