@@ -68,6 +68,7 @@ for (var frame = 1; frame <= 120 * 50 && !raceTracker.IsRacedFinished(); frame++
 {
     var time = scene.raceInfo.GetCurrentRaceTime();
     StandInGamepad.Set("<Gamepad>/buttonSouth", time > 5 && time < 10 ? 1 : 0);
+    StandInGamepad.Set("<Gamepad>/leftStick/x", time > 12 && time < 13 ? 1 : 0);
     Host.Step();
     // The track loops: past the last checkpoint the pod is set back at the start line.
     if (scene.pod.transform.position.z > GameScene.LapLength)
@@ -78,7 +79,7 @@ for (var frame = 1; frame <= 120 * 50 && !raceTracker.IsRacedFinished(); frame++
         Console.WriteLine($"[lap] round {round = scene.roundText.text}, race time {scene.raceTimeText.text}");
     if (frame % 50 == 0)
         Console.WriteLine($"t={time:00.0}s round {scene.roundText.text} lap {scene.roundTimeText.text} race {scene.raceTimeText.text}" +
-                          $" | speed {scene.speedText.text} | advantage {scene.advantageText.text}" +
+                          $" | pod {scene.pod.transform.position} speed {scene.speedText.text} | advantage {scene.advantageText.text}" +
                           $" | ghost {scene.ghost.transform.position}" +
                           $" | rig speed {scene.rig.GetComponent<Rigidbody>().velocity.magnitude:0.0} thrust {scene.telemetry.thrustXZ}" +
                           $" efficiency {scene.telemetry.efficiency:0.00} floor {scene.telemetry.floorDistance:0.00} in air {scene.telemetry.inAir}");
