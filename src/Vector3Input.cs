@@ -11,25 +11,25 @@ public class Vector3Input : MonoBehaviour {
     Action<Vector3> setterCallback;
 
     /// <summary>
-    /// Each field writes only its own axis and then reports the whole vector. Convert.ToSingle
-    /// throws on text that is not a number.
+    /// Each field writes only its own axis and then reports the whole vector. Text that is not a
+    /// number, e.g. an emptied field, counts as 0.
     /// </summary>
     void Start() {
         xField.onEndEdit.AddListener(val => {
 
-            currentVector3.x = Convert.ToSingle(val);
+            float.TryParse(val, out currentVector3.x);
             UpdateBoundVector();
         });
 
         yField.onEndEdit.AddListener(val => {
 
-            currentVector3.y = Convert.ToSingle(val);
+            float.TryParse(val, out currentVector3.y);
             UpdateBoundVector();
         });
 
         zField.onEndEdit.AddListener(val => {
 
-            currentVector3.z = Convert.ToSingle(val);
+            float.TryParse(val, out currentVector3.z);
             UpdateBoundVector();
         });
     }

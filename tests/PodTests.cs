@@ -94,9 +94,10 @@ public class PodTests : SceneTest
     }
 
     [Fact]
-    public void RollsToEitherSideGetEqualAndOppositeRighting()
+    public void RollsToEitherSideGetEqualAndOppositeRightingAndSteerBackOnly()
     {
-        var engine = GameScene.Asset<EngineScriptableObject>(("zBackDrag", 0.1f));
+        var engine = GameScene.Asset<EngineScriptableObject>(("zBackDrag", 0.1f), ("maxRotation", 30f),
+            ("turnRotationStrength", 1f));
         GameObject pod = null;
         Host.Load(() =>
         {
@@ -120,6 +121,12 @@ public class PodTests : SceneTest
         var left = Righting(10);
         Assert.True(left < 0);
         Assert.InRange(Righting(350), -left * 0.99f, -left * 1.01f);
+
+        // Past maxRotation, steering toward level still turns the pod; steering further out doesn't.
+        var over = Righting(40);
+        StandInGamepad.Set("<Gamepad>/leftStick/x", 1);
+        Assert.True(Righting(40) < over);
+        Assert.InRange(Righting(320), -over * 0.99f, -over * 1.01f);
     }
 
     [Fact]

@@ -67,5 +67,7 @@ public class UiTests : SceneTest
         scene.vectorFields[1].onEndEdit.Invoke("5.5");
 
         Assert.Equal(new Vector3(1, 5.5f, 3), reported);
+        scene.vectorFields[2].onEndEdit.Invoke("");
+        Assert.Equal(new Vector3(1, 5.5f, 0), reported);
     }
 }

@@ -27,6 +27,7 @@ namespace Gartatro
     private void OnDisable()
         {
             DebugGUI.RemoveGraph("Dot");
+            DebugGUI.RemoveGraph("Climb");
         }
 
         private void FixedUpdate()

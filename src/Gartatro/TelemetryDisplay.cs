@@ -34,12 +34,18 @@ namespace Gartatro
         private void OnEnable()
         {
             // Textures are created here and handed to the RawImages, so each enable builds new
-            // ones.
+            // ones; OnDisable destroys them.
             _topDrawUtils = new DrawUtils(out _topDebug, Size, Size);
             topTelemetry.texture = _topDebug;
             
             _sideDrawUtils = new DrawUtils(out _sideDebug, Size, Size);
             sideTelemetry.texture = _sideDebug;
+        }
+
+        private void OnDisable()
+        {
+            Destroy(_topDebug);
+            Destroy(_sideDebug);
         }
 
         private void Update()

@@ -13,12 +13,12 @@ namespace Gartatro
         private InputActions _inputActions;
 
         /// <summary>
-        /// A new InputActions is built on every enable. Callbacks are set before the map is
+        /// InputActions is built on the first enable and kept. Callbacks are set before the map is
         /// enabled, so no event arrives without a handler.
         /// </summary>
         private void OnEnable()
         {
-            _inputActions = new InputActions();
+            _inputActions ??= new InputActions();
             _inputActions.Move.SetCallbacks(this);
             _inputActions.Move.Enable();
         }

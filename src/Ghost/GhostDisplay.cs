@@ -22,12 +22,15 @@ namespace Ghost
             {
                 currentGhostData = ghostData;
 
-                if (ghostData != null)
+                if (ghostData == null)
                 {
-                    // Jumps to the first position so the first tween starts from the run's start.
-                    ghostRepresentation.transform.position = (Vector3) currentGhostData.positions[0];
+                    return;
                 }
 
+                // Jumps to the first position so the first tween starts from the run's start.
+                ghostRepresentation.transform.position = (Vector3) currentGhostData.positions[0];
+
+                trail?.Kill();
                 trail = DOTween.Sequence().Pause();
                 foreach (var point in currentGhostData.PositionsV3)
                 {

@@ -132,12 +132,12 @@ namespace Pod
             // Get current euler angles, so e.g. -25 and 215 for z
             var localRotation = transform.localRotation.eulerAngles;
 
-            // Turning further is blocked when z lies between MaxZRotation and MinZRotation, e.g.
-            // with maxRotation 30 any z from 30 to 330.
-            if (localRotation.z > MaxZRotation && localRotation.z < MinZRotation &&
+            // Turning further out is blocked past the limit on either side, e.g. with maxRotation
+            // 30 positive input for z from 180 to 330 and negative input for z from 30 to 180.
+            if (localRotation.z > 180 && localRotation.z < MinZRotation &&
                 (input.TurnInput > 0 || input.RotationZInput > 0)
                 ||
-                localRotation.z < MinZRotation && localRotation.z > MaxZRotation &&
+                localRotation.z < 180 && localRotation.z > MaxZRotation &&
                 (input.TurnInput < 0 || input.RotationZInput < 0))
                 return 0;
 

@@ -43,7 +43,7 @@ namespace UI
 
 		public void OnPointerExit(PointerEventData eventData)
 		{
-			if (contentProvider == null)
+			if (contentProvider == null || !show)
 				return;
 
 			// Clearing show stops Update from moving the instance while it fades and destroys

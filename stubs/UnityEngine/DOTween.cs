@@ -32,6 +32,8 @@ namespace DG.Tweening
 
         public void Play() => playing = true;
 
+        public void Kill() => DOTween.tweens.Remove(this);
+
         public void Restart()
         {
             Goto(0);

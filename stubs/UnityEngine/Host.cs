@@ -135,6 +135,9 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj)
         {
+            // Assets such as textures keep no scene state here, so there is nothing to destroy.
+            if (obj is not GameObject && obj is not Component)
+                return;
             var go = obj as GameObject ?? ((Component) obj).gameObject;
             if (!toDestroy.Contains(go))
                 toDestroy.Add(go);
