@@ -10,10 +10,10 @@ namespace API
         /// <summary>
         /// Calls ghostLoaded only on success; a failed request leaves the callback uncalled.
         /// </summary>
-        public IEnumerator LoadGhost(string highScore, Action<Ghost.Ghost> ghostLoaded)
+        public IEnumerator LoadGhost(string highScoreId, Action<Ghost.Ghost> ghostLoaded)
         {
             yield return Get(
-                $"/api/ghost/show?highScoreId={highScore}",
+                $"/api/ghost/show?highScoreId={highScoreId}",
                 response =>
                 {
                     Ghost.Ghost ghost = JsonUtility.FromJson<Ghost.Ghost>(response);
@@ -24,13 +24,13 @@ namespace API
 
         public IEnumerator SendGhost(string highScoreId, Util.SerializableVector3[] positions)
         {
-            var highScore = new Ghost.Ghost();
-            highScore.positions = positions;
-            highScore.highScoreId = highScoreId;
+            var ghost = new Ghost.Ghost();
+            ghost.positions = positions;
+            ghost.highScoreId = highScoreId;
 
             yield return PostJson(
                 "/api/ghost/send",
-                JsonUtility.ToJson(highScore),
+                JsonUtility.ToJson(ghost),
                 response => { },
                 request => { }
             );

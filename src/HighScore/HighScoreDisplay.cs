@@ -53,15 +53,15 @@ namespace HighScore
 
         private float GenerateEntry(GameModes.RaceMode.Scripts.HighScore.HighScore highScore, int placeNumber)
         {
-            var GO = Instantiate(highScoreEntry, transform);
-            var highScoreButton = GO.GetComponent<HighScoreButton>();
+            var entry = Instantiate(highScoreEntry, transform);
+            var highScoreButton = entry.GetComponent<HighScoreButton>();
 
-            var newPosition = GO.GetComponent<RectTransform>();
-            var rect = newPosition.rect;
-            var position = newPosition.anchoredPosition;
+            var entryTransform = entry.GetComponent<RectTransform>();
+            var rect = entryTransform.rect;
+            var position = entryTransform.anchoredPosition;
             // Row n sits n row-heights plus 70 below the top, so row 1 already clears the header.
             position.y = -(rect.height+70) * placeNumber;
-            newPosition.anchoredPosition = position;
+            entryTransform.anchoredPosition = position;
 
             highScoreButton.SetHighScore(highScore, placeNumber);
 
@@ -86,9 +86,9 @@ namespace HighScore
             return SceneManager.GetActiveScene().name;
         }
 
-        private static void ShowProblem(UnityWebRequest highScore)
+        private static void ShowProblem(UnityWebRequest request)
         {
-            Debug.LogError(highScore.downloadHandler.text);
+            Debug.LogError(request.downloadHandler.text);
         }
     }
 }
