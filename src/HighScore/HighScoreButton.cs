@@ -26,9 +26,9 @@ namespace HighScore
 
         public void SetHighScore(GameModes.RaceMode.Scripts.HighScore.HighScore highScoreToUpdate, int placeNumber)
         {
-            name.GetComponent<TextMeshProUGUI>().text = highScoreToUpdate.name;
-            time.GetComponent<TextMeshProUGUI>().text = RaceMode.TimeUtil.ToReadableTime(highScoreToUpdate.totalDuration);
-            place.GetComponent<TextMeshProUGUI>().text = placeNumber.ToString();
+            name.text = highScoreToUpdate.name;
+            time.text = RaceMode.TimeUtil.ToReadableTime(highScoreToUpdate.totalDuration);
+            place.text = placeNumber.ToString();
             highScore = highScoreToUpdate;
             
         }
