@@ -93,9 +93,7 @@ namespace RaceMode
             var passedCheckpoints = roundTracker.GetPassedCheckpoints().ToArray();
             // Stores the lap's own duration, not the race-time stamp at lap end.
             var roundTime = roundTracker.GetRoundTime();
-            var roundInfo1 = new RoundInfo(passedCheckpoints, roundTime);
-
-            roundInfos.Add(roundInfo1);
+            roundInfos.Add(new RoundInfo(passedCheckpoints, roundTime));
 
             roundTracker.FinishRound();
             CurrentRound++;

@@ -93,10 +93,10 @@ namespace RaceMode
                 var checkpointTimes = info.GetCheckpointTimes();
                 // currentCheckpoint counts across laps, so the remainder by the checkpoint count
                 // maps it into the last lap.
-                var diff = (currentCheckpoint) % raceInfo.checkpoints.Length;
+                var lapCheckpoint = currentCheckpoint % raceInfo.checkpoints.Length;
                 // Stamps are race times, so the previous lap's split is shifted by its stored
                 // value to match this lap.
-                compareValue = checkpointTimes[diff] + info.GetRoundTime();
+                compareValue = checkpointTimes[lapCheckpoint] + info.GetRoundTime();
             }
             else
             {
