@@ -79,12 +79,12 @@ namespace Pod
 
         private void ShowDebugLines(Vector3 thrust, Vector3 sideDrift)
         {
-            var localPosition = thrustPoint.position;
+            var thrustPosition = thrustPoint.position;
 
             // Thrust forwards.
-            Debug.DrawLine(localPosition, localPosition + thrust, Color.magenta, Time.deltaTime);
+            Debug.DrawLine(thrustPosition, thrustPosition + thrust, Color.magenta, Time.deltaTime);
             // Turning direction
-            Debug.DrawLine(localPosition, localPosition + sideDrift, Color.blue, Time.deltaTime);
+            Debug.DrawLine(thrustPosition, thrustPosition + sideDrift, Color.blue, Time.deltaTime);
         }
 
         // Calculates the forward thrust.
@@ -164,7 +164,7 @@ namespace Pod
             var hitPoint = position + direction * engine.thrustRange;
             Debug.DrawLine(position, hitPoint, Color.gray, Time.deltaTime);
 
-            var mask = (LayerMask) LayerMask.GetMask("Environment");
+            var mask = LayerMask.GetMask("Environment");
 
 
             if (Physics.Linecast(position, hitPoint, out var hit, mask))
